@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="FuncionariosService.asmx.cs" Class="CrudWebService.FuncionariosService" %>
