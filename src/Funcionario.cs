@@ -1,5 +1,3 @@
-using System.Web;
-
 namespace CrudWebService
 {
     public class Funcionario

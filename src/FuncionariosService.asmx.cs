@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Web.Services;
-using System.Dynamic;
 using Dapper;
 
 namespace CrudWebService
