@@ -25,9 +25,7 @@ namespace CrudWebService
                     cn.Open();
                 }
 
-                var DParams = new Dapper.DynamicParameters();
-
-
+                var DParams = new DynamicParameters();
 
                 DParams.Add("@FuncionarioID", null, dbType: DbType.Int32, direction: ParameterDirection.Output);
 
@@ -66,7 +64,7 @@ namespace CrudWebService
                 {
                     cn.Open();
                 }
-                int i = cn.Execute("sp_Funcionarios_Atualizar", new
+                return cn.Execute("sp_Funcionarios_Atualizar", new
                 {
                     ofunci.FuncionarioID,
                     ofunci.Nome,
@@ -76,9 +74,7 @@ namespace CrudWebService
                     ofunci.Cargo,
                     ofunci.ImagemUrl
 
-                }, null, null, CommandType.StoredProcedure);
-
-                return i != 0;
+                }, null, null, CommandType.StoredProcedure) != 0;
             }
         }
 
@@ -107,8 +103,7 @@ namespace CrudWebService
                     cn.Open();
                 }
 
-                int i = cn.Execute("delete from Funcionarios where FuncionarioID= @FuncionarioID", new { FuncionarioID = funciID });
-                return i != 0;
+                return cn.Execute("delete from Funcionarios where FuncionarioID= @FuncionarioID", new { FuncionarioID = funciID }) != 0;
             }
         }
     }
